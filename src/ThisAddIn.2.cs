@@ -9,6 +9,12 @@ namespace FenbeZo {
     [System.Security.Permissions.PermissionSetAttribute(System.Security.Permissions.SecurityAction.Demand, Name="FullTrust")]
     public sealed partial class ThisAddIn : Microsoft.Office.Tools.AddInBase {
         
+        internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
+        
+        internal Microsoft.Office.Tools.SmartTagCollection VstoSmartTags;
+        
+        internal Microsoft.Office.Interop.Excel.Application Application;
+        
         /// <summary>
         /// The factory goes into Globals first, because InitializeControls reads Globals.Factory.
         /// </summary>
@@ -141,5 +147,12 @@ namespace FenbeZo {
             ((IDisposable)(this.CustomTaskPanes)).Dispose();
             base.OnShutdown();
         }
+    }
+    
+    internal sealed partial class Globals {
+        
+        internal static ThisAddIn ThisAddIn;
+        
+        internal static Microsoft.Office.Tools.Excel.ApplicationFactory Factory;
     }
 }
