@@ -251,14 +251,14 @@ namespace FenbeZo
             }
 
             // Bisection for the interval holding v. mid is pushed above low, so low moves up
-            // whenever X[mid] <= v. With three or more points the loop ends with high = low + 1,
-            // and values outside the data fall into an end interval and are extrapolated from it.
+            // whenever X[mid] <= v. The loop ends with high = low + 1, and values outside the data
+            // fall into an end interval and are extrapolated from it.
             int low = 0,  mid = 0, high = n-1;
             double X2;
             int range = high - low;
             mid = low + (high - low) / 2;
             if (mid == low) mid = low + 1;
-            do
+            while (range > 1)
             {
                 if (X[mid] > v)
                 {
@@ -272,7 +272,7 @@ namespace FenbeZo
                 mid = low + (high - low) / 2;
                 if (mid == low) mid = low + 1;
 
-            } while (range > 1) ;
+            }
 
             // End weights, e.g. X[low]=1, X[high]=3, v=2 gives una=0.5 and d=0.5.
             X2 = X[high] - X[low];

@@ -64,5 +64,13 @@ namespace FenbeZo.Tests
             Assert.Equal("Error: Not enough unique points in your dataset",
                 functions.Linear_Interp(new Range(1, 1), new Range(2, 3), new Range(1, 2)));
         }
+
+        [Fact]
+        public void CubicSplineThroughTwoPointsIsTheirLine()
+        {
+            VarResult[] results;
+            CubicSpline.Cubic_Spline(new double[] { 1, 2 }, new double[] { 1, 2 }, new double[] { 1.5, 2, 3 }, out results);
+            Assert.Equal(new[] { 1.5, 2, 3 }, Array.ConvertAll(results, r => r.Val));
+        }
     }
 }
