@@ -34,18 +34,19 @@ namespace FenbeZo
         /// </summary>
         private static object Evaluate(OnePoint one, ManyPoints many, Excel.Range x, Excel.Range y, object input)
         {
+            double[] xs = Values(x.Value2), ys = Values(y.Value2);
             var range = input as Excel.Range;
             if (range != null) input = range.Value2;
             var cells = input as object[,];
             if (cells == null)
             {
                 VarResult result;
-                one(Values(x.Value2), Values(y.Value2), Convert.ToDouble(input), out result);
+                one(xs, ys, Convert.ToDouble(input), out result);
                 return ToCell(result);
             }
 
             VarResult[] results;
-            many(Values(x.Value2), Values(y.Value2), Values(cells), out results);
+            many(xs, ys, Values(cells), out results);
             if (results.Length < cells.Length) return ToCell(results[0]);
             int columns = cells.GetLength(1);
             var shaped = new object[cells.GetLength(0), columns];
