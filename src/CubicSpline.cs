@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using System.Runtime.InteropServices.Expando;
-
 namespace FenbeZo
 {
     /// <summary>
@@ -22,11 +20,10 @@ namespace FenbeZo
         /// </summary>
         public static void Cubic_Spline(double[] sourceData_x, double[] sourceData_y, double[] inputVal, out VarResult[] result) 
         {
-            string prepDatRes = string.Empty;
             CubicSpline mySpline = new CubicSpline();
             // The caller's arrays are never changed in place; on the merge path they are replaced
             // by new sorted arrays.
-            prepDatRes = mySpline.PrepInputVals(ref sourceData_x, ref sourceData_y);
+            string prepDatRes = mySpline.PrepInputVals(ref sourceData_x, ref sourceData_y);
             if (!String.IsNullOrEmpty(prepDatRes))
             {
                 result = new VarResult[1];
@@ -56,7 +53,7 @@ namespace FenbeZo
         public static void Cubic_Spline(double[] sourceData_x, double[] sourceData_y, double inputVal, out VarResult result)
         {
             double[] inpVal = new double[] { inputVal };
-            VarResult[] val = new VarResult[] { new VarResult() };
+            VarResult[] val;
 
             Cubic_Spline(sourceData_x, sourceData_y, inpVal, out val);
             result = val[0];   
@@ -64,9 +61,8 @@ namespace FenbeZo
 
         public static void Linear_Interp(double[] sourceData_x, double[] sourceData_y, double[] inputVal, out VarResult[] result)
         {
-            string prepDatRes = string.Empty;
             CubicSpline mySpline = new CubicSpline();
-            prepDatRes = mySpline.PrepInputVals(ref sourceData_x, ref sourceData_y);
+            string prepDatRes = mySpline.PrepInputVals(ref sourceData_x, ref sourceData_y);
             if (!String.IsNullOrEmpty(prepDatRes))
             {
                 result = new VarResult[1];
@@ -96,7 +92,7 @@ namespace FenbeZo
         public static void Linear_Interp(double[] sourceData_x, double[] sourceData_y, double inputVal, out VarResult result)
         {
             double[] inpVal = new double[] { inputVal };
-            VarResult[] val = new VarResult[] { new VarResult() };
+            VarResult[] val;
             Linear_Interp(sourceData_x, sourceData_y, inpVal, out val);
             result = val[0]; 
         }
@@ -112,13 +108,12 @@ namespace FenbeZo
         /// </summary>
         private string PrepInputVals(ref double[] x, ref double[] y)
         {
-            string res = string.Empty;
             if(x.Length != y.Length)
             {
                 return "Number of input points does not match number of output points.";
             }
             
-            res = OrderAndAvg(ref x, ref y);
+            string res = OrderAndAvg(ref x, ref y);
             
             if(String.IsNullOrEmpty(res))
             {
@@ -209,7 +204,6 @@ namespace FenbeZo
         /// </summary>
         private string GetPointVal(double v, ref double res)
         {
-            string result = string.Empty;
             if (X == null || Y == null || X.Length < 2 || Y.Length < 2)
             {
                 return "Input data points not set yet";
@@ -283,7 +277,7 @@ namespace FenbeZo
             // That term is zero at the nodes, so v equal to a data x returns its y.
             res = una * Y[low] + d * Y[high] + ((Math.Pow(una, 3.0) - una) * u[low] + (Math.Pow(d, 3.0) - d) * u[high]) * Math.Pow(X2, 2) / 6.0;
             
-            return result;
+            return string.Empty;
         }
         
         /// <summary>
@@ -292,7 +286,6 @@ namespace FenbeZo
         /// </summary>
         private string GetPointValLinInterp(double v, ref double res)
         {
-            string result = string.Empty;
             if (X == null || Y == null || X.Length < 2 || Y.Length < 2)
             {
                 return "Input data points not set yet";
@@ -307,8 +300,6 @@ namespace FenbeZo
             {
                 //binary search
                 mid = low + (high - low) / 2;
-                double current_lower_bound = X[low];
-                double current_upper_bound = X[high];
                 mV = X[mid];
 
                 if (mV > v)
@@ -344,7 +335,7 @@ namespace FenbeZo
                 res = Y[low] + (Y[high] - Y[low]) * f;
             }
 
-            return result;            
+            return string.Empty;
         }
     }
 }
