@@ -212,43 +212,43 @@ namespace FenbeZo
             int n = X.Length;
             double Sig;
             double p;
-            double d;
-            double una;
+            double highWeight;
+            double lowWeight;
             double la;
             
-            var yPP = new double[n-1];
-            var u = new double[n];
+            var u = new double[n-1];
+            var yPP = new double[n];
 
-            u[0] = 0.0;
             yPP[0] = 0.0;
-            // Forward elimination of the tridiagonal system for the inner points. u keeps the
-            // elimination factors and yPP the reduced right-hand side. X must be strictly
+            u[0] = 0.0;
+            // Forward elimination of the tridiagonal system for the inner points. yPP keeps the
+            // elimination factors and u the reduced right-hand side. X must be strictly
             // increasing, or these divisions hit zero.
             for (int i = 1; i < n - 1; ++i)
             {
                 Sig = (X[i] - X[i - 1]) / (X[i + 1] - X[i - 1]);
-                p = Sig * u[i - 1] + 2.0;
+                p = Sig * yPP[i - 1] + 2.0;
 
-                u[i] = (Sig - 1.0) / p;
-                yPP[i] = (Y[i + 1] - Y[i]) / (X[i + 1] - X[i]) - (Y[i] - Y[i - 1]) / (X[i] - X[i - 1]);
-                yPP[i] = (6 * yPP[i] / (X[i + 1] - X[i - 1]) - Sig * yPP[i - 1]) / p;
+                yPP[i] = (Sig - 1.0) / p;
+                u[i] = (Y[i + 1] - Y[i]) / (X[i + 1] - X[i]) - (Y[i] - Y[i - 1]) / (X[i] - X[i - 1]);
+                u[i] = (6 * u[i] / (X[i + 1] - X[i - 1]) - Sig * u[i - 1]) / p;
             }
 
-            // Zero right-end values make u[n-1] zero, the right end's second derivative.
+            // Zero right-end values make yPP[n-1] zero, the right end's second derivative.
             Sig = 0.0; la = 0.0;
-            u[n - 1] = (la - Sig * yPP[n - 2]) / (Sig * u[n - 2] + 1.0);
+            yPP[n - 1] = (la - Sig * u[n - 2]) / (Sig * yPP[n - 2] + 1.0);
 
-            // Back substitution turns u into the second derivative at every point.
+            // Back substitution turns yPP into the second derivative at every point.
             for (int i = n - 1; i >= 1; --i)
             {
-                u[i - 1] = u[i - 1] * u[i] + yPP[i - 1];
+                yPP[i - 1] = yPP[i - 1] * yPP[i] + u[i - 1];
             }
 
             // Bisection for the interval holding v. mid is pushed above low, so low moves up
             // whenever X[mid] <= v. The loop ends with high = low + 1, and values outside the data
             // fall into an end interval and are extrapolated from it.
             int low = 0,  mid = 0, high = n-1;
-            double X2;
+            double width;
             int range = high - low;
             mid = low + (high - low) / 2;
             if (mid == low) mid = low + 1;
@@ -268,14 +268,14 @@ namespace FenbeZo
 
             }
 
-            // End weights, e.g. X[low]=1, X[high]=3, v=2 gives una=0.5 and d=0.5.
-            X2 = X[high] - X[low];
-            una = (X[high] - v) / X2;
-            d = (v - X[low]) / X2;
+            // End weights, e.g. X[low]=1, X[high]=3, v=2 gives lowWeight=0.5 and highWeight=0.5.
+            width = X[high] - X[low];
+            lowWeight = (X[high] - v) / width;
+            highWeight = (v - X[low]) / width;
 
             // Linear blend of the two y values plus a curvature term from the second derivatives.
             // That term is zero at the nodes, so v equal to a data x returns its y.
-            res = una * Y[low] + d * Y[high] + ((Math.Pow(una, 3.0) - una) * u[low] + (Math.Pow(d, 3.0) - d) * u[high]) * Math.Pow(X2, 2) / 6.0;
+            res = lowWeight * Y[low] + highWeight * Y[high] + ((Math.Pow(lowWeight, 3.0) - lowWeight) * yPP[low] + (Math.Pow(highWeight, 3.0) - highWeight) * yPP[high]) * Math.Pow(width, 2) / 6.0;
             
             return string.Empty;
         }
